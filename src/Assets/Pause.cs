@@ -36,7 +36,7 @@ public class Pause : MonoBehaviour
     {
         Time.timeScale = 1;
         LoadingPanl.enabled = true;
-        if (PlayerPrefs.GetInt("sound") == 0)
+        if (PlayerPrefs.GetInt("Sound") == 0)
         {
             AudioListener.pause = false;
         }
