@@ -131,7 +131,7 @@ public static class Game
             button.AddComponent<AlphaButtonClickMask>();
         }
         foreach (var script in Engine.Objects.SelectMany(g => g.GetComponents<MonoBehaviour>()).ToArray()) Wire(script);
-        shown = State();
+        (shown, shownScene) = (State(), null);
     }
 
     // Each public field gets the scene object of its name (case aside), with the field's component; arrays get
