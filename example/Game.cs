@@ -57,7 +57,7 @@ public static class Game
         var script = Engine.Objects.SelectMany(g => g.GetComponents<MonoBehaviour>()).First(b => b.GetType().Name == names[0]);
         var method = script.GetType().GetMethod(names[1]);
         var args = method.GetParameters().Select(p => p.ParameterType == typeof(int) ? int.Parse(arg)
-            : p.ParameterType == typeof(string) ? arg : (object)Find(arg).GetComponent(p.ParameterType)).ToArray();
+            : p.ParameterType == typeof(string) ? arg ?? "" : (object)Find(arg).GetComponent(p.ParameterType)).ToArray();
         method.Invoke(script, BindingFlags.DoNotWrapExceptions, null, args, null);
         Engine.Frame();
     }

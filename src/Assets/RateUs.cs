@@ -27,9 +27,9 @@ public class RateUs : MonoBehaviour
     {
         img.fillAmount = 0;
     }
-    public void InputFields()
+    public void InputFields(string review)
     {
-
+        PlayerPrefs.SetString("info", review);
     }
     public void SubmitBtn()
     {
