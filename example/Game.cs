@@ -126,7 +126,7 @@ public static class Game
             var button = Obj("RoundButton");
             var rect = button.AddComponent<RectTransform>();
             rect.position = new Vector3(640, 360, 0);
-            rect.rect = new Rect(-64, -64, 64, 64); // pivot at the top right corner
+            rect.rect = new Rect(-32, -32, 64, 64); // the default pivot, at the centre
             button.AddComponent<Image>().sprite = new Sprite { texture = art, rect = new Rect(0, 0, 64, 64) };
             button.AddComponent<AlphaButtonClickMask>();
         }

@@ -50,8 +50,8 @@ public class HelperTests
     public void J18_TheRoundButtonTakesTapsOnlyOnItsOpaquePixels()
     {
         Play.Launch(("onlyone", 2));
-        Assert.Equal("tap on RoundButton counts", Play.Run("tap 608 328").Trim());
-        Assert.Equal("tap on RoundButton does not count", Play.Run("tap 580 300").Trim());
+        Assert.Equal("tap on RoundButton counts", Play.Run("tap 640 360").Trim());
+        Assert.Equal("tap on RoundButton does not count", Play.Run("tap 610 330").Trim());
     }
 
     [Fact]

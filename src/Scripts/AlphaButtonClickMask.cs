@@ -43,8 +43,8 @@ public class AlphaButtonClickMask : MonoBehaviour, ICanvasRaycastFilter
         Vector2 lp;
         RectTransformUtility.ScreenPointToLocalPointInRectangle(_image.rectTransform, sp, eventCamera, out lp);
 
-        Vector2 selfRelativePosition = new Vector2(1f + lp.x / _image.rectTransform.rect.width,
-            1f + lp.y / _image.rectTransform.rect.height);
+        Vector2 selfRelativePosition = new Vector2((lp.x - _image.rectTransform.rect.x) / _image.rectTransform.rect.width,
+            (lp.y - _image.rectTransform.rect.y) / _image.rectTransform.rect.height);
 
         Vector2 uvPosition = new Vector2(_image.sprite.rect.x + selfRelativePosition.x * _image.sprite.rect.width,
              _image.sprite.rect.y + selfRelativePosition.y * _image.sprite.rect.height);
