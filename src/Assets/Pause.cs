@@ -14,7 +14,7 @@ public class Pause : MonoBehaviour
 	public Text timer;
 	private bool timeroff = false;
 	public GameObject TimesText;
-    bool Ads;
+    bool levelOver;
 
     public Material SkyboxSunny;
     public Material SkyboxRainy;
@@ -150,9 +150,9 @@ public class Pause : MonoBehaviour
             minutes += 1;
         }
 
-        if (totalTime < 0 && !Ads)
+        if (totalTime < 0 && !levelOver)
         {
-            Ads = true;
+            levelOver = true;
             this.Invoke("Lose", 2);
             TimesText.SetActive(true);
             timer.text = "00:00";

@@ -7,7 +7,7 @@ using UnityEngine.Advertisements;
 public class Player : MonoBehaviour
 {
     public RCC_Camera RccPlayer;
-	bool Ads;
+	bool levelOver;
 
 	private float health = 100;
 	public Text Healthtxt;
@@ -16,7 +16,7 @@ public class Player : MonoBehaviour
     public GameObject WinTxt;
     public GameObject FailTxt;
     public Text RemainCk, TotalCk;
-    int totalcubes = 0, i;
+    int totalcubes = 0, collectedcubes;
     public AudioSource CubeAud;
 
     public Pause pauseAds;
@@ -42,9 +42,9 @@ public class Player : MonoBehaviour
 	{
 		if (other.gameObject.tag == "Finish")
 		{
-            if (!Ads)
+            if (!levelOver)
             {
-                Ads = true;
+                levelOver = true;
                 RccPlayer.enabled = false;
                 this.Invoke("Win", 2);
                 WinTxt.SetActive(true);
@@ -53,9 +53,9 @@ public class Player : MonoBehaviour
 		}
 		else if (other.gameObject.tag == "WorldBounds")
         {
-            if (!Ads)
+            if (!levelOver)
             {
-                Ads = true;
+                levelOver = true;
                 RccPlayer.enabled = false;
                 this.Invoke("Lose", 2);
                 FailTxt.SetActive(true);
@@ -65,8 +65,8 @@ public class Player : MonoBehaviour
         {
             other.gameObject.SetActive(false);
             CubeAud.Play();
-            i++;
-            RemainCk.text = i.ToString();
+            collectedcubes++;
+            RemainCk.text = collectedcubes.ToString();
         }
     }
 	private void OnCollisionEnter(Collision other)
@@ -76,9 +76,9 @@ public class Player : MonoBehaviour
 			health -= 10;
 			Healthtxt.text = health.ToString();
 	    }
-		if (health<10 && !Ads)
+		if (health<10 && !levelOver)
 		{
-			Ads = true;
+			levelOver = true;
 			RccPlayer.enabled = false ;
 			
 			this.Invoke("Lose", 2);

@@ -22,7 +22,7 @@ public class endScreen : MonoBehaviour
     {
         Time.timeScale = 1;
         Loading.SetActive(true);
-        Invoke("func", 2);
+        Invoke("ShowResult", 2);
         if (PlayerPrefs.GetInt("Music") == 0)
         {
 
@@ -120,7 +120,7 @@ public class endScreen : MonoBehaviour
             }
         }
     }
-    void func()
+    void ShowResult()
     {
         Loading.SetActive(false);
         if (Player.winlose == 0)
