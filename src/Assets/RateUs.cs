@@ -35,8 +35,7 @@ public class RateUs : MonoBehaviour
     {
         print("Rate Int    :  "+PlayerPrefs.GetInt("rateus"));
         print("Rate String :  "+ PlayerPrefs.GetString("info"));
-        string s = "RateUs";
-        Analytics.CustomEvent(s, new Dictionary<string, object>
+        Analytics.CustomEvent("RateUs", new Dictionary<string, object>
           {
                { "Stars : ",PlayerPrefs.GetInt("rateus")+"\tReview : "+PlayerPrefs.GetString("info")+"\tlevel : "+PlayerPrefs.GetInt("LockNumber")},
           });
@@ -44,8 +43,7 @@ public class RateUs : MonoBehaviour
     public void QuitBtn()
     {
         Application.Quit();
-        string s = "Quit";
-        Analytics.CustomEvent(s, new Dictionary<string, object>
+        Analytics.CustomEvent("Quit", new Dictionary<string, object>
           {
                { "Time : ",Time.realtimeSinceStartup/60+"\tlevel : "+PlayerPrefs.GetInt("LockNumber")},
           });
@@ -53,8 +51,7 @@ public class RateUs : MonoBehaviour
     public void rateus()
     {
         Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.policecar&search?q=police%20car&c=apps");
-        string s = "RateUs";
-        Analytics.CustomEvent(s, new Dictionary<string, object>
+        Analytics.CustomEvent("RateUs", new Dictionary<string, object>
           {
                { "Stars : ",PlayerPrefs.GetInt("rateus")+"\tReview : "+PlayerPrefs.GetString("info")+"\tlevel : "+PlayerPrefs.GetInt("LockNumber")},
           });

@@ -133,10 +133,9 @@ public class endScreen : MonoBehaviour
 
 
 
-           string name = "LevelNumber";
         Dictionary<string, object> parameters = new Dictionary<string, object>();
         parameters.Add("Levels :" , PlayerPrefs.GetInt("LockNumber" ));
-        Analytics.CustomEvent(name, parameters);
+        Analytics.CustomEvent("LevelNumber", parameters);
 
 
         }
@@ -169,10 +168,9 @@ public class endScreen : MonoBehaviour
         Application.OpenURL("https://play.google.com/store/apps/details?id=com.offroad.police.car.simulator&search?q=police%20car&c=apps");
 
 
-        string name = "RateUs";
         Dictionary<string, object> parameters = new Dictionary<string, object>();
         parameters.Add("Stars : ", PlayerPrefs.GetInt("rateus") + "\tReview : " + PlayerPrefs.GetString("info") + "\tlevel : " + PlayerPrefs.GetInt("LockNumber"));
-        Analytics.CustomEvent(name, parameters);
+        Analytics.CustomEvent("RateUs", parameters);
 
 
     }
