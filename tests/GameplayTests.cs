@@ -4,7 +4,7 @@ using Xunit;
 public class GameplayTests
 {
     [Fact]
-    public void J5_LevelScreenOpensLocksUpToTheLevelSkipsForCoinsAndStartsALevel()
+    public void LevelScreenOpensLocksUpToTheLevelSkipsForCoinsAndStartsALevel()
     {
         var menu = Play.Launch(("onlyone", 2), ("LevelNumber", 8), ("coins", 2600));
         Assert.Contains("levels8 interactable: True", menu);
@@ -38,7 +38,7 @@ public class GameplayTests
     }
 
     [Fact]
-    public void J6_LevelStartSetsTheLevelsWeatherAndShowsInstructionsOnceThenTheCountdown()
+    public void LevelStartSetsTheLevelsWeatherAndShowsInstructionsOnceThenTheCountdown()
     {
         Play.Launch(("onlyone", 2));
         var loading = Play.Run("click LevelScreen.levelNumber 8");
@@ -59,7 +59,7 @@ public class GameplayTests
     }
 
     [Fact]
-    public void J7_TimerCountsDownFrom160SecondsThenTimesUpAndTheLevelIsLost()
+    public void TimerCountsDownFrom160SecondsThenTimesUpAndTheLevelIsLost()
     {
         Play.Launch(("onlyone", 2), ("gameplaystart", 1));
         Assert.Contains("timer text: 02:40", Play.Run("click LevelScreen.levelNumber 1", "wait 0.1"));
@@ -86,7 +86,7 @@ public class GameplayTests
     }
 
     [Fact]
-    public void J8_PauseHoldsTheClockUntilResumedAndLeadsToRestartOrMenu()
+    public void PauseHoldsTheClockUntilResumedAndLeadsToRestartOrMenu()
     {
         Play.Launch(("onlyone", 2), ("gameplaystart", 1));
         Play.Run("click LevelScreen.levelNumber 1", "wait 1");
@@ -106,7 +106,7 @@ public class GameplayTests
     }
 
     [Fact]
-    public void J9_PickupsAreCountedAndTheFinishWinsTheNextLevelAndCoins()
+    public void PickupsAreCountedAndTheFinishWinsTheNextLevelAndCoins()
     {
         Play.Launch(("onlyone", 2), ("gameplaystart", 1), ("LevelNumber", 1));
         Assert.Contains("TotalCk text: 5", Play.Run("click LevelScreen.levelNumber 1"));
@@ -143,7 +143,7 @@ public class GameplayTests
     }
 
     [Fact]
-    public void J10_EndScreenShowsTheResultAndOffersSkipRateQuitAndMenu()
+    public void EndScreenShowsTheResultAndOffersSkipRateQuitAndMenu()
     {
         Play.Launch(("onlyone", 2), ("gameplaystart", 1), ("LevelNumber", 5), ("coins", 2500));
         var loading = Play.Run("click LevelScreen.levelNumber 5", "touch WorldBounds", "wait 3");

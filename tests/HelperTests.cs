@@ -6,7 +6,7 @@ using Xunit;
 public class HelperTests
 {
     [Fact]
-    public void J14_PickupsSpinByTheirSpeedsInDegreesOrLocallyInRadians()
+    public void PickupsSpinByTheirSpeedsInDegreesOrLocallyInRadians()
     {
         Play.Launch(("onlyone", 2));
         Play.Run("click LevelScreen.levelNumber 1", "wait 1");
@@ -21,7 +21,7 @@ public class HelperTests
     }
 
     [Fact]
-    public void J15_TheCountdownPanelClosesItselfAfterItsTime()
+    public void TheCountdownPanelClosesItselfAfterItsTime()
     {
         Play.Launch(("onlyone", 2), ("gameplaystart", 1));
         Assert.Contains("CounterPanel: on", Play.Run("click LevelScreen.levelNumber 1", "wait 4.1"));
@@ -29,7 +29,7 @@ public class HelperTests
     }
 
     [Fact]
-    public void J16_AnEventSystemIsMadeOnlyWhenTheSceneHasNone()
+    public void AnEventSystemIsMadeOnlyWhenTheSceneHasNone()
     {
         Assert.Contains("EventSystem: on", Play.Launch(("onlyone", 2)));
         Assert.True(UnityEngine.Object.FindObjectOfType<StandaloneInputModule>().forceModuleActive);
@@ -38,7 +38,7 @@ public class HelperTests
     }
 
     [Fact]
-    public void J17_ResetObjectReloadsTheLoadedScene()
+    public void ResetObjectReloadsTheLoadedScene()
     {
         Play.Launch(("onlyone", 2));
         Assert.Contains("cube1: off", Play.Run("click LevelScreen.levelNumber 1", "touch cube"));
@@ -47,7 +47,7 @@ public class HelperTests
     }
 
     [Fact]
-    public void J18_TheRoundButtonTakesTapsOnlyOnItsOpaquePixels()
+    public void TheRoundButtonTakesTapsOnlyOnItsOpaquePixels()
     {
         Play.Launch(("onlyone", 2));
         Assert.Equal("tap on RoundButton counts", Play.Run("tap 640 360").Trim());

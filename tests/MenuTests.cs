@@ -4,7 +4,7 @@ using Xunit;
 public class MenuTests
 {
     [Fact]
-    public void J1_FirstLaunchShowsHintsThenMenuThenLevelScreenAfterTheEndScreen()
+    public void FirstLaunchShowsHintsThenMenuThenLevelScreenAfterTheEndScreen()
     {
         var first = Play.Launch();
         Assert.Contains("SettingScr: on", first);
@@ -36,7 +36,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J2_MusicAndSoundChoicesAreKeptAndHonouredInGameplayAndEnding()
+    public void MusicAndSoundChoicesAreKeptAndHonouredInGameplayAndEnding()
     {
         Play.Launch(("onlyone", 2));
         var menu = Play.Run("click MenuScreen.MusicBtn", "click MenuScreen.SoundBtn");
@@ -54,7 +54,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J3_ControllerChoiceIsHighlightedAndCycledThroughTheCarController()
+    public void ControllerChoiceIsHighlightedAndCycledThroughTheCarController()
     {
         Play.Launch(("onlyone", 2));
         var menu = Play.Run("click MenuScreen.ControlerNumber 3");
@@ -67,7 +67,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J4_GarageBuysOnlyWithEnoughCoinsAndSpawnsTheSelectedVehicle()
+    public void GarageBuysOnlyWithEnoughCoinsAndSpawnsTheSelectedVehicle()
     {
         Play.Launch(("onlyone", 2), ("coins", 30000));
         var browse = Play.Run("click MenuScreen.PreviousQuad");

@@ -5,7 +5,7 @@ using Xunit;
 public class ServicesTests
 {
     [Fact]
-    public void J11_RateUsKeepsStarsAndReviewAndSendsThemWithTheLevel()
+    public void RateUsKeepsStarsAndReviewAndSendsThemWithTheLevel()
     {
         Play.Launch(("onlyone", 2), ("LockNumber", 4));
         Assert.Contains("Star4 fill: 1", Play.Run("click RateUs.RateUsInt 4", "click RateUs.GameStar Star4"));
@@ -28,7 +28,7 @@ public class ServicesTests
     }
 
     [Fact]
-    public void J12_SharingSendsTheTextIntentAndAScreenshotAndOpensTheStore()
+    public void SharingSendsTheTextIntentAndAScreenshotAndOpensTheStore()
     {
         Play.Launch(("onlyone", 2));
         var text = Play.Run("click ShareAndRate.OnAndroidTextSharingClick");
@@ -48,7 +48,7 @@ public class ServicesTests
     }
 
     [Fact]
-    public void J13_AdsShowBannersAndInterstitialsAndAnAdGivesCoins()
+    public void AdsShowBannersAndInterstitialsAndAnAdGivesCoins()
     {
         Assert.Contains("AdMob: Banner banner shown at TopLeft", Play.Launch(("onlyone", 2)));
         Assert.Contains("AdMob: Banner banner removed", Play.Run("click admobdemo.RemoveBannerbtn"));
